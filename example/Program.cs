@@ -1,6 +1,6 @@
 // Plays the engine's part around the scene: runs frames and reads the player's input as typed
-// commands, one a line, then prints the texts that changed (name: text) and where the pushers
-// stand, as a screen would show them.
+// commands, one a line, then prints the texts that changed (name: text), the music played and
+// where the pushers stand, as a screen and speakers would.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -116,6 +116,10 @@ public static class Program
         foreach (Text a_text in UnityEngine.Object.FindObjectsOfType<Text>())
         {
             Show(a_text, a_text.name + ": " + a_text.text.Replace("\n", " | "));
+        }
+        foreach (AudioSource a_source in UnityEngine.Object.FindObjectsOfType<AudioSource>())
+        {
+            Show(a_source, a_source.name + (a_source.isPlaying && a_source.clip != null ? " plays " + a_source.clip.name : " is silent"));
         }
         foreach (GameObject a_sumo in GameObject.FindGameObjectsWithTag("Sumo"))
         {

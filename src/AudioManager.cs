@@ -104,18 +104,27 @@ public class AudioManager : MonoBehaviour
 
         m_source.clip = m_musics[musicIndex];
         m_source.Play();
+        m_lastPlayedTrack = musicIndex;
     }
 
     public void PlayTrack(AudioClip p_clip)
     {
+        // A track of the list is remembered, so the next track follows it.
+        if (m_musics.Contains(p_clip))
+        {
+            m_lastPlayedTrack = m_musics.IndexOf(p_clip);
+        }
         m_source.Stop();
         m_source.clip = p_clip;
         m_source.Play();
     }
 
+    /// <summary>
+    /// Plays the track after the last one played, wrapping to the first.
+    /// </summary>
     public void PlayNextTrack()
     {
-
+        PlayTrack(m_musics[(m_lastPlayedTrack + 1) % m_musics.Count]);
     }
 
     public void PlaySound(AudioClip p_clip)

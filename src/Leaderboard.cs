@@ -49,6 +49,7 @@ public class Leaderboard : MonoBehaviour
         m_Leaderboard.userScope = UserScope.Global;
         m_Leaderboard.timeScope = TimeScope.AllTime;
         Debug.Log( m_Leaderboard.title );
+        m_Leaderboard.LoadScores( DidLoadLeaderboard );
     }
 
     public void SendRecord()
@@ -60,8 +61,7 @@ public class Leaderboard : MonoBehaviour
         debugger.text += " > " + Social.localUser.state;
         debugger.text += " > " + m_Leaderboard.title;
 
-        // Reports the fixed value 12 rather than the player's score.
-        Social.ReportScore(12, GamesManager.Game.LeaderboardID, success =>
+        Social.ReportScore(GamesManager.Game.Score(), GamesManager.Game.LeaderboardID, success =>
         {
             debugger.text += ( success == true ) ? " Reported score successfully" : " Failed to report score";
         });

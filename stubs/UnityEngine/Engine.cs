@@ -233,6 +233,7 @@ namespace UnityEngine
                 }
                 a_behaviour.m_coroutines.RemoveAll(c => c.m_done);
             }
+            Social.Deliver();
             EndFrame();
         }
 

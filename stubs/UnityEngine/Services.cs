@@ -1,7 +1,8 @@
 // Plain stand-ins for the engine's services: Social signs in a local user and keeps the best
-// reported score per leaderboard in memory; Advertisement shows no ad, it logs the placement;
-// NetworkBehaviour's isLocalPlayer is set by whoever spawns the player, as the game's server would.
-// UnityEngine.Audio and UnityEngine.SceneManagement only hold what their using lines need.
+// reported score per leaderboard in memory, loaded back on the next frame; Advertisement shows
+// no ad, it logs the placement; NetworkBehaviour's isLocalPlayer is set by whoever spawns the
+// player, as the game's server would. UnityEngine.Audio and UnityEngine.SceneManagement only
+// hold what their using lines need.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
@@ -92,15 +93,22 @@ namespace UnityEngine
             public string title { get { return id; } }
             public IScore[] scores { get; private set; } = new IScore[0];
 
+            /// <summary>
+            /// Answers on the next frame, as a service would.
+            /// </summary>
             public void LoadScores(Action<bool> p_callback)
             {
-                scores = s_best.TryGetValue(id ?? string.Empty, out Score a_best) ? new IScore[] { a_best } : new IScore[0];
-                p_callback(true);
+                s_replies.Add(() =>
+                {
+                    scores = s_best.TryGetValue(id ?? string.Empty, out Score a_best) ? new IScore[] { a_best } : new IScore[0];
+                    p_callback(true);
+                });
             }
         }
 
         private static LocalUser s_user = new LocalUser();
         private static readonly Dictionary<string, Score> s_best = new Dictionary<string, Score>();
+        private static readonly List<Action> s_replies = new List<Action>();
 
         public static ILocalUser localUser { get { return s_user; } }
 
@@ -121,10 +129,18 @@ namespace UnityEngine
             p_callback(s_user.authenticated);
         }
 
+        internal static void Deliver()
+        {
+            Action[] a_replies = s_replies.ToArray();
+            s_replies.Clear();
+            Array.ForEach(a_replies, r => r());
+        }
+
         internal static void Reset()
         {
             s_user = new LocalUser();
             s_best.Clear();
+            s_replies.Clear();
         }
     }
 }

@@ -123,7 +123,8 @@ public class SumoController : MonoBehaviour
         // Look in the attackers queue if an assist expired
         for (int i = 0; i != m_attackers.Count; i++)
         {
-            m_attackers[i].SetTimeRemaining(m_attackers[i].TimeRemaining - Time.deltaTime);
+            // LastHitSumo is a struct: the entry is written back whole.
+            m_attackers[i] = new LastHitSumo(m_attackers[i].Attacker, m_attackers[i].TimeRemaining - Time.deltaTime);
             if (m_attackers[i].TimeRemaining <= 0)
             {
                 ClearAttacker(m_attackers[i].Attacker);

@@ -60,7 +60,11 @@ public class SumoStats : MonoBehaviour
                 // BuffBar slots are removed by the same index, so its order must match m_buffs;
                 // step back to check the shifted entry.
                 m_buffs.RemoveAt(i);
-                FindObjectOfType<BuffBar>().RemoveBuffFromBar(i);
+                // Only the player's buffs stand on the bar.
+                if (m_isPlayer)
+                {
+                    FindObjectOfType<BuffBar>().RemoveBuffFromBar(i);
+                }
                 --i;
             }
         }

@@ -18,4 +18,13 @@ public class ServicesTests : GameTest
         Assert.Contains("Received 1 scores", m_log.ToString());
         Assert.Contains("wave_record: 1 " + a_score, m_log.ToString());
     }
+
+    [Fact]
+    public void TheStoreShowsAnAdAndARewardedVideo()
+    {
+        Do("click ViewManager GoToView 6", "click Store ShowAds", "click Store ShowRewardedVideo");
+
+        Assert.Contains("Ad shown: video", m_log.ToString());
+        Assert.Contains("Ad shown: rewardedVideo", m_log.ToString());
+    }
 }

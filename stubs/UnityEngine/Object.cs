@@ -112,7 +112,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public Transform transform { get; private set; }
         public bool activeSelf { get { return m_activeSelf; } }
-        public GameObject gameObject { get { return this; } }
 
         public bool activeInHierarchy
         {
@@ -235,7 +234,6 @@ namespace UnityEngine
             get { return gameObject.name; }
             set { gameObject.name = value; }
         }
-        public string tag { get { return gameObject.tag; } }
 
         public T GetComponent<T>()
         {

@@ -51,14 +51,14 @@ public static class Program
                 Click(Find(a_words[1]), a_words[2], a_words.Length > 3 ? a_words[3] : null);
                 break;
             case "set":
-                Slider a_slider = Find(a_words[1]).GetComponent<Slider>();
-                if (a_slider != null)
+                GameObject a_control = Find(a_words[1]);
+                if (a_control.GetComponent<Slider>() != null)
                 {
-                    a_slider.value = Number(a_words[2]);
+                    a_control.GetComponent<Slider>().value = Number(a_words[2]);
                 }
                 else
                 {
-                    Find(a_words[1]).GetComponent<Dropdown>().value = (int)Number(a_words[2]);
+                    a_control.GetComponent<Dropdown>().value = (int)Number(a_words[2]);
                 }
                 break;
             case "touch":

@@ -98,6 +98,8 @@ public class Default_GameMode : GameMode
 
     public override void EndGame()
     {
+        // EndGame stops StartWave before it clears the flag, so it is cleared here.
+        m_initiatingWave = false;
         m_waveInfo.gameObject.SetActive(false);
         m_scoreInfo.gameObject.SetActive(false);
 

@@ -72,6 +72,19 @@ public class WaveModeTests : GameTest
     }
 
     [Fact]
+    public void AGameThatEndsWhileAWaveSpawnsLetsTheNextGameSpawnItsFirstWave()
+    {
+        Do("set ModeSelect 0", "click ModeSelect ChangeMode ModeSelect", "click GamesManager NewGame", "wait 0.1");
+        Player().Stats.Energie = 0;
+        Do("wait 4");
+        Assert.True(Opponents().Length < 3);
+
+        Do("click GamesManager NewGame", "wait 2");
+
+        Assert.Equal(3, Opponents().Length);
+    }
+
+    [Fact]
     public void TheRecordIsWrittenOnlyWhenBeaten()
     {
         PlayerPrefs.SetInt("DefaultMode_Record", 50);

@@ -27,4 +27,14 @@ public class NetworkTests : GameTest
         Assert.NotNull(GameObject.Find("GameOver"));
         Assert.Equal("Game over", Text("Result"));
     }
+
+    [Fact]
+    public void AnItemTheLocalPlayerPicksUpShowsOnTheBuffBar()
+    {
+        Load(true);
+
+        Do("wait 3", "key UpArrow down", "wait 3", "key UpArrow up", "key DownArrow down", "wait 3", "key DownArrow up");
+
+        Assert.Equal("+30", GameObject.Find("BuffBar").GetComponentInChildren<UnityEngine.UI.Text>().text);
+    }
 }

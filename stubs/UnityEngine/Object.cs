@@ -91,13 +91,7 @@ namespace UnityEngine
             {
                 if (a_object.activeInHierarchy)
                 {
-                    foreach (Component a_component in a_object.m_components)
-                    {
-                        if (a_component is T a_match && !a_component.m_destroyed)
-                        {
-                            a_found.Add(a_match);
-                        }
-                    }
+                    a_found.AddRange(a_object.GetComponents<T>());
                 }
             }
             return a_found.ToArray();

@@ -8,7 +8,7 @@ public class AITests : GameTest
     public void OpponentsComeForThePlayerAndAttackOnACooldown()
     {
         Do("click GamesManager NewGame", "wait 2");
-        SumoController[] a_opponents = Object.FindObjectsOfType<Control_AI>().Select(a => a.GetComponent<SumoController>()).ToArray();
+        SumoController[] a_opponents = Opponents();
         float[] a_distances = a_opponents.Select(o => Vector3.Distance(o.transform.position, Player().transform.position)).ToArray();
 
         Do("wait 1");

@@ -7,7 +7,7 @@ public class CombatTests : GameTest
     private SumoController[] StartWaves()
     {
         Do("click GamesManager NewGame", "wait 2");
-        return Object.FindObjectsOfType<Control_AI>().Select(a => a.GetComponent<SumoController>()).ToArray();
+        return Opponents();
     }
 
     private static Vector2 Velocity(SumoController p_sumo)

@@ -46,4 +46,12 @@ public abstract class GameTest
     {
         return UnityEngine.Object.FindObjectOfType<Control_Player>().GetComponent<SumoController>();
     }
+
+    /// <summary>
+    /// The wave mode's opponents.
+    /// </summary>
+    protected static SumoController[] Opponents()
+    {
+        return Array.ConvertAll(UnityEngine.Object.FindObjectsOfType<Control_AI>(), a => a.GetComponent<SumoController>());
+    }
 }

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -7,11 +6,6 @@ public class WaveModeTests : GameTest
     private void StartWaves()
     {
         Do("set ModeSelect 0", "click ModeSelect ChangeMode ModeSelect", "click GamesManager NewGame", "wait 2");
-    }
-
-    private static SumoController[] Opponents()
-    {
-        return Object.FindObjectsOfType<Control_AI>().Select(a => a.GetComponent<SumoController>()).ToArray();
     }
 
     [Fact]

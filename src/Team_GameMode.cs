@@ -334,7 +334,8 @@ public class Team_GameMode : GameMode
 
         yield return new WaitForSeconds( 1.0f );
         // The win check in Update is armed only after everyone has spawned and one more second has
-        // passed.
+        // passed, on a fresh count: a removal left from the last round may have counted mid-spawn.
+        UpdateTeamAlive();
         gameIsOn = true;
         m_initiatingWave = false;
     }

@@ -69,6 +69,21 @@ public class TeamModeTests : GameTest
     }
 
     [Fact]
+    public void ARemovalLeftFromTheLastRoundDoesNotEndTheNextRoundWhileItSpawns()
+    {
+        StartTeams(0);
+        SumoController[] a_enemies = Team(TagTeam.Teams.GREEN);
+        a_enemies[0].Die();
+        Do("wait 0.05");
+        a_enemies[1].Die();
+        Do("wait 4");
+
+        Assert.Equal("Round #2", Text("Round"));
+        Assert.Equal("<color=blue>1</color> vs <color=green>0</color>", Text("Teams"));
+        Assert.Null(GameObject.Find("GameOver"));
+    }
+
+    [Fact]
     public void TheTeamsOptionSetsTheTeamsThatSpawn()
     {
         Do("set ModeSelect 1", "click ModeSelect ChangeMode ModeSelect", "click \"Option 0\" PreviousValue", "click GamesManager NewGame", "wait 3");

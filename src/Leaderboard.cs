@@ -34,6 +34,8 @@ public class Leaderboard : MonoBehaviour
                 {
                     Debug.Log( "Logged as " + Social.localUser.userName );
                     Debug.Log( "ID is " + Social.localUser.id );
+                    // The record waited for the sign-in, so it is sent now.
+                    SendRecord();
                 }
                 else
                 {
@@ -61,10 +63,14 @@ public class Leaderboard : MonoBehaviour
         debugger.text += " > " + Social.localUser.state;
         debugger.text += " > " + m_Leaderboard.title;
 
-        Social.ReportScore(GamesManager.Game.Score(), GamesManager.Game.LeaderboardID, success =>
+        // Before the sign-in answers, Login's callback sends the record again.
+        if ( Social.localUser.authenticated )
         {
-            debugger.text += ( success == true ) ? " Reported score successfully" : " Failed to report score";
-        });
+            Social.ReportScore(GamesManager.Game.Score(), GamesManager.Game.LeaderboardID, success =>
+            {
+                debugger.text += ( success == true ) ? " Reported score successfully" : " Failed to report score";
+            });
+        }
     }
 
     void DidLoadLeaderboard( bool result )

@@ -6,6 +6,8 @@ public class ServicesTests : GameTest
     [Fact]
     public void TheLeaderboardReportsTheScoreOfTheGameAndLoadsItBack()
     {
+        // The view's first enable, at load, comes before sign-in answers.
+        Assert.Contains("wave_record: 1 0", m_log.ToString());
         Do("click GamesManager NewGame", "wait 15");
         Player().Stats.Energie = 0;
         Do("wait 4");

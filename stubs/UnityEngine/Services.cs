@@ -1,7 +1,7 @@
-// Plain stand-ins for the engine's services: Social signs in a local user and keeps the best
-// reported score per leaderboard in memory, loaded back on the next frame; Advertisement shows
-// no ad, it logs the placement; NetworkBehaviour's isLocalPlayer is set by whoever spawns the
-// player, as the game's server would. UnityEngine.Audio and UnityEngine.SceneManagement only
+// Plain stand-ins for the engine's services: Social signs in a local user on the next frame and
+// keeps the best reported score per leaderboard in memory, loaded back on the next frame;
+// Advertisement shows no ad, it logs the placement; NetworkBehaviour's isLocalPlayer is set by
+// whoever spawns the player, as the game's server would. UnityEngine.Audio and UnityEngine.SceneManagement only
 // hold what their using lines need.
 using System;
 using System.Collections.Generic;
@@ -66,10 +66,16 @@ namespace UnityEngine
             public string id { get { return "1"; } }
             public UserState state { get { return authenticated ? UserState.Online : UserState.Offline; } }
 
+            /// <summary>
+            /// Answers on the next frame, as a service would.
+            /// </summary>
             public void Authenticate(Action<bool> p_callback)
             {
-                authenticated = true;
-                p_callback(true);
+                s_replies.Add(() =>
+                {
+                    authenticated = true;
+                    p_callback(true);
+                });
             }
         }
 

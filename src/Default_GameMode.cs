@@ -73,13 +73,13 @@ public class Default_GameMode : GameMode
             Destroy(ais[i].gameObject);
         }
 
-        StopCoroutine(DropItem());
+        StopCoroutine("DropItem");
         Item_Collectible[] items = FindObjectsOfType<Item_Collectible>();
         for (int i = items.Length - 1; i >= 0; i--)
         {
             Destroy(items[i].gameObject);
         }
-        StartCoroutine(DropItem());
+        StartCoroutine("DropItem");
 
         m_waveInfo.gameObject.SetActive(true);
         m_scoreInfo.gameObject.SetActive(true);

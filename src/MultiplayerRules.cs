@@ -116,8 +116,9 @@ public class MultiplayerRules : GameMode
             yield return new WaitForSeconds(Random.Range(m_minTimeSpawnItem, m_maxTimeSpawnItem));
             var newItem = Instantiate(m_possibleDrops[Random.Range(0, m_possibleDrops.Count)], m_contenu.transform).gameObject;
             newItem.transform.localPosition = Vector3.zero;
-            // Turns the item by m_angleNewSpawn, then moves it up its own axis, so it lands 0 to
+            // Turns the item by a new random angle, then moves it up its own axis, so it lands 0 to
             // m_distanceFromCenter from the arena centre along that angle.
+            m_angleNewSpawn = Random.Range(0f, 360f);
             newItem.transform.rotation = Quaternion.Euler(0, 0, m_angleNewSpawn);
             newItem.transform.Translate(0, Random.Range(0, m_distanceFromCenter), 0, Space.Self);
             // Resets rotation so the item is drawn upright after placement.

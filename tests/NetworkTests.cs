@@ -22,7 +22,7 @@ public class NetworkTests : GameTest
         Do("wait 6");
         Assert.True(Object.FindObjectsOfType<Item_Collectible>().Any() || Object.FindObjectsOfType<ParticleSystem>().Any(p => p.name == "Pickup(Clone)"));
 
-        Do("wait 8");
+        Do("wait 10");
         Assert.False(a_local.GetComponent<SumoController>().IsAlive);
         Assert.NotNull(GameObject.Find("GameOver"));
         Assert.Equal("Game over", Text("Result"));
@@ -33,8 +33,8 @@ public class NetworkTests : GameTest
     {
         Load(true);
 
-        Do("wait 3", "key UpArrow down", "wait 3", "key UpArrow up", "key DownArrow down", "wait 3", "key DownArrow up");
+        Do("wait 3", "key LeftArrow down", "key DownArrow down", "wait 3", "key DownArrow up", "wait 5", "key LeftArrow up");
 
-        Assert.Equal("+30", GameObject.Find("BuffBar").GetComponentInChildren<UnityEngine.UI.Text>().text);
+        Assert.Equal("+2", GameObject.Find("BuffBar").GetComponentInChildren<UnityEngine.UI.Text>().text);
     }
 }

@@ -89,6 +89,8 @@ public class MessageBox : MonoBehaviour
     public void ClearMessages()
     {
         m_msg.Clear();
+        // The shown message's leftover time goes with it, so the next message gets its own length.
+        m_timer = 0.0f;
     }
 
     public void AddMessage( string p_msg )

@@ -126,7 +126,8 @@ public class Default_GameMode : GameMode
 
     public override void OnAttack(SumoController p_attacker, SumoController p_defender)
     {
-        if (p_attacker.Stats.IsPlayer)
+        // Once the game has ended the score is final, as EndGame wrote it to the record.
+        if (p_attacker.Stats.IsPlayer && gameIsOn)
         {
             m_score += m_bumpScore;
         }
@@ -148,7 +149,7 @@ public class Default_GameMode : GameMode
     public override void OpponentDeath(GameObject p_opponent)
     {
         SumoController sumo = p_opponent.GetComponent<SumoController>();
-        if (sumo != null)
+        if (sumo != null && gameIsOn)
         {
             List<LastHitSumo> attackers = sumo.Attackers;
             // Only the first player entry in the attacker list scores; if it is the last hitter it

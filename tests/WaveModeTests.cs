@@ -18,7 +18,10 @@ public class WaveModeTests : GameTest
 
         Opponents()[0].IsAttackedBy(Player());
         Opponents()[0].Die();
+        Opponents()[1].IsAttackedBy(Player());
         Player().Stats.Energie = 0;
+        // Falls after the game is over: it scores nothing.
+        Opponents()[1].Die();
         Do("wait 4");
 
         Assert.NotNull(GameObject.Find("GameOver"));

@@ -1,8 +1,8 @@
 // Plain stand-ins for the engine's services: Social signs in a local user on the next frame and
 // keeps the best reported score per leaderboard in memory, loaded back on the next frame;
 // Advertisement shows no ad, it logs the placement; NetworkBehaviour's isLocalPlayer is set by
-// whoever spawns the player, as the game's server would. UnityEngine.Audio and UnityEngine.SceneManagement only
-// hold what their using lines need.
+// whoever spawns the player, as the game's server would. UnityEngine.Audio and
+// UnityEngine.SceneManagement only hold what their using lines need.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;

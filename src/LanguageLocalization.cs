@@ -26,14 +26,14 @@ public class LanguageLocalization : MonoBehaviour
 
     void SetupLanguage()
     {
-        // With no saved language, the text uses entry 1 instead of the default of GetInt.
+        // With no saved language, the text uses English instead of entry 0, the default of GetInt.
         if ( PlayerPrefs.HasKey( "Language" ) )
         {
             m_gameObjectText.text = m_text.GetString();
         }
         else
         {
-            m_gameObjectText.text = m_text.GetString( 1 );
+            m_gameObjectText.text = m_text.GetString( ( int )Langues.ENGLISH );
         }
     }
 }

@@ -19,7 +19,7 @@ public class ViewManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        GoToView(0);
+        GoToView((int)Views.MAIN_MENU);
     }
 
     /// <summary>

@@ -211,11 +211,11 @@ public class SumoController : MonoBehaviour
     /// <summary>
     /// Pushes the sumo backwards along its body's facing.
     /// </summary>
-    public void Rebound(float p_rouboundForce)
+    public void Rebound(float p_reboundForce)
     {
-        Rebound(-m_body.transform.up, p_rouboundForce);
+        Rebound(-m_body.transform.up, p_reboundForce);
     }
-    public void Rebound(Vector3 p_direction, float p_rouboundForce)
+    public void Rebound(Vector3 p_direction, float p_reboundForce)
     {
         // Particles spawn only if control was held, so chained rebounds make a single burst.
         if (m_haveControl)
@@ -225,7 +225,7 @@ public class SumoController : MonoBehaviour
         }
         m_haveControl = false;
         m_timeControl = 0.4f;
-        m_rigid.AddForce(p_direction * p_rouboundForce, ForceMode2D.Impulse);
+        m_rigid.AddForce(p_direction * p_reboundForce, ForceMode2D.Impulse);
     }
     public void Hit(SumoController p_target)
     {
